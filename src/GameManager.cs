@@ -13,6 +13,8 @@ public class GameManager : MonoBehaviour
 
     private void Awake()
     {
+        // A lost match leaves timeScale at 0, so a new game sets it back as the tutorial does.
+        Time.timeScale = 1;
         // Each asset is cloned, so runtime stat changes touch the copies and never the project
         // assets.
         _CardMinionDataTable = new _CardMinionScriptable[_CardMinionDataTableOrg.Length];

@@ -169,8 +169,8 @@ public class _CardMinionController : MonoBehaviour
         // This shows 0 even when life went negative.
         _LifeValue.text = "0";
 
-        // This destroys the attached energy cards and appends the base requirement again to the
-        // owed list.
+        // This destroys the attached energy cards and makes the owed list the base requirement
+        // again.
         _RemoveEnergyCard();
         GetComponent<Animator>().enabled = false;
         transform.Find("Portrait").transform.GetComponent<Animator>().enabled = false;
@@ -219,6 +219,8 @@ public class _CardMinionController : MonoBehaviour
         _CardMinionInteraction _xJumpController = GetComponent<_CardMinionInteraction>();
         _xJumpController._xJump = FindObjectOfType<_CardMinionManager>()._CardEnergyXJumpPostion;
         _xJumpController._xJumpCurrent = _xJumpController._xJump;
+        // The card owes its whole base requirement again, not that on top of what it still owed.
+        _EnergyTypeList.Clear();
         foreach (var _cardEnergy in _BaseEnergyTypeList)
         {
             _EnergyTypeList.Add(_cardEnergy);
