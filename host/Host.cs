@@ -129,10 +129,14 @@ public static class Host
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
     }
 
+    private static readonly Dictionary<string, Color> ColourNames = new Dictionary<string, Color>
+    {
+        ["white"] = Color.white, ["red"] = Color.red, ["green"] = Color.green, ["gray"] = Color.gray, ["clear"] = Color.clear,
+    };
+
     private static string ColourName(Color c)
     {
-        var names = new Dictionary<string, Color> { ["white"] = Color.white, ["red"] = Color.red, ["green"] = Color.green, ["gray"] = Color.gray, ["clear"] = Color.clear };
-        foreach (var pair in names)
+        foreach (var pair in ColourNames)
         {
             if (pair.Value.Equals(c)) return pair.Key;
         }

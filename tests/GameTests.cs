@@ -38,8 +38,7 @@ public class GameTests
         Play.Load("RumageGameScene");
         var recorder = new Recorder();
         Play.Find<_GameStateController>()._Attach(recorder);
-        Play.Next();
-        Play.Drag(Play.HandMinions[0], Play.Stand(0));
+        Play.DrawAndBench();
         Assert.True(Play.ActionDone);
         Play.Next(4);
         Assert.Equal(new[] { _EGameState.Draw, _EGameState.Place, _EGameState.Attack, _EGameState.EntTurn, _EGameState.Draw }, recorder.States);
@@ -116,10 +115,8 @@ public class GameTests
     public void G7_APoweredBenchMinionSwapsWithThePoweredBattleMinionWhichOwesItsEnergyAgain()
     {
         Play.Load("RumageGameScene");
-        Play.Next();
-        var bench = Play.HandMinions[0];
         var battle = Play.Battle;
-        Play.Drag(bench, Play.Stand(0));
+        var bench = Play.DrawAndBench();
         Play.Drag(bench, battle);
         Assert.Equal("No enough energy cards!", Play.Info);
         Assert.Same(battle, Play.Battle);
@@ -141,9 +138,7 @@ public class GameTests
     public void G8_DuringPlaceABenchMinionDroppedOnTheHandTakesTheFirstFreeSlotWithoutItsEnergy()
     {
         Play.Load("RumageGameScene");
-        Play.Next();
-        var bench = Play.HandMinions[0];
-        Play.Drag(bench, Play.Stand(0));
+        var bench = Play.DrawAndBench();
         Play.Next(4);
         Play.Drag(Play.EnergyFor(bench), bench);
         Play.Next(4);
@@ -202,10 +197,8 @@ public class GameTests
     public void G11_ThePoweredEnemyAttacksEachTurnAndAFirstKnockoutBringsTheBenchMinionToBattle()
     {
         Play.Load("RumageGameScene", diff: 2);
-        Play.Next();
-        var bench = Play.HandMinions[0];
         var battle = Play.Battle;
-        Play.Drag(bench, Play.Stand(0));
+        var bench = Play.DrawAndBench();
         int life = battle._CardData._Life;
         Play.Next(3);
         Assert.Equal(1, Play.Enemy.transform.Find("Addon").childCount);

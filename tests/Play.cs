@@ -52,6 +52,15 @@ public static class Play
     /// <summary>A hand energy card of a colour that the minion owes.</summary>
     public static _CardEnergyController EnergyFor(_CardMinionController minion) => HandEnergy.First(e => minion._EnergyTypeList.Contains(e._CardEnergyType));
 
+    /// <summary>Draw, then bench the first hand minion with the turn's action.</summary>
+    public static _CardMinionController DrawAndBench(int stand = 0)
+    {
+        Next();
+        var minion = HandMinions[0];
+        Drag(minion, Stand(stand));
+        return minion;
+    }
+
     /// <summary>Draw, then power the battle minion with the turn's action.</summary>
     public static void DrawAndPowerBattle()
     {

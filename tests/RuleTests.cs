@@ -62,10 +62,8 @@ public class RuleTests
     public void TheHandRefusesABenchMinionOutsidePlaceWithoutAnActionOrWithoutRoom()
     {
         Play.Load("RumageGameScene");
-        Play.Next();
-        var bench = Play.HandMinions[0];
+        var bench = Play.DrawAndBench();
         var bar = Play.Find<_GameBarInteraction>();
-        Play.Drag(bench, Play.Stand(0));
         Play.Drag(bench, bar);
         Assert.Equal(Color.red, bar.transform.Find("Panel").GetComponent<UnityEngine.UI.Image>().color);
         Play.Next();
@@ -86,10 +84,9 @@ public class RuleTests
         Assert.Equal(0, Time.timeScale);
 
         Play.Load("RumageGameScene");
-        Play.Next();
-        Play.Drag(Play.HandMinions[0], Play.Stand(0));
-        Play.Next(4);
-        Play.Drag(Play.HandMinions[0], Play.Stand(1));
+        Play.DrawAndBench();
+        Play.Next(3);
+        Play.DrawAndBench(1);
         Play.Battle._GiveDamageToThisMinion(99);
         Assert.False(Play.Named("LosePanel").activeSelf);
         Play.Battle._GiveDamageToThisMinion(99);
@@ -101,9 +98,7 @@ public class RuleTests
     public void ABenchMinionBackInTheHandOwesItsRequirementOnce()
     {
         Play.Load("RumageGameScene");
-        Play.Next();
-        var bench = Play.HandMinions[0];
-        Play.Drag(bench, Play.Stand(0));
+        var bench = Play.DrawAndBench();
         Play.Next(4);
         Play.Drag(Play.HandEnergy[0], Play.Find<_FieldDiscardController>());
         Play.Next();
