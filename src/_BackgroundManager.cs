@@ -58,9 +58,9 @@ public class _BackgroundManager : MonoBehaviour
         float _distance = _speedOfRotation * Time.deltaTime;
         if(_directionRotationLeft)
         {
-            // This compares the quaternion's z component, which lies between -1 and 1, not an
-            // angle in degrees, so the bounds are in that unit.
-            if(_plane.transform.rotation.z <= _minRotateZ)
+            // The z angle is read from -180 to 180 degrees, so the bounds are degrees either side
+            // of upright.
+            if(Mathf.DeltaAngle(0f, _plane.transform.eulerAngles.z) <= _minRotateZ)
             {
                 _directionRotationLeft = false;
             }
@@ -71,7 +71,7 @@ public class _BackgroundManager : MonoBehaviour
         }
         else
         {
-            if(_plane.transform.rotation.z >= _maxRotateZ)
+            if(Mathf.DeltaAngle(0f, _plane.transform.eulerAngles.z) >= _maxRotateZ)
             {
                 _directionRotationLeft = true;
             }

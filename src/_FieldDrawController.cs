@@ -28,8 +28,8 @@ public class _FieldDrawController : MonoBehaviour
 
     
     /// <summary>
-    /// The first call deals alternating minion (choose 1 → r 0? no: choose 1 is energy) cards, then
-    /// the normal loop runs as well, so up to twice the tally of coroutines start on that turn.
+    /// The first call deals alternating energy and minion cards. The normal loop runs after it as
+    /// well, but finds the slots that the first deal took, so no slot gets a second card.
     /// </summary>
     private bool __firstDraw = true;
     public void _DrawCardsOnTurn()
@@ -105,20 +105,16 @@ public class _FieldDrawController : MonoBehaviour
         {
             if (minionLevel == _EEnemyMinionLevel.Level_1)
             {
-                // The empty GameObject made here is replaced straight away and stays in the scene.
-                card = new GameObject();
                 card = _GetFirstMinion().gameObject;
             }
 
             if (minionLevel == _EEnemyMinionLevel.Level_2)
             {
-                card = new GameObject();
                 card = _GetSecondMinion().gameObject;
             }
             
             if (minionLevel == _EEnemyMinionLevel.Level_3)
             {
-                card = new GameObject();
                 card = _GetThirdtMinion().gameObject;
             }
             
@@ -131,11 +127,12 @@ public class _FieldDrawController : MonoBehaviour
             card.transform.SetParent(cardPileParent);
         }
 
-        // Runs 21 steps, each waiting at least one frame. The shared _velocity field carries over
-        // between cards and overlapping coroutines.
+        // Runs 21 steps, each waiting at least one frame. Each card keeps its own velocity, as the
+        // turn draw runs several of these coroutines at once.
+        Vector3 velocity = _velocity;
         for (int j = 0; j <= _maxIAction; j++) // MaxCounter of animation frames.
         {
-            card.transform.position = Vector3.SmoothDamp(card.transform.position, cardPileParent.transform.position, ref _velocity, _speedOfDamp);
+            card.transform.position = Vector3.SmoothDamp(card.transform.position, cardPileParent.transform.position, ref velocity, _speedOfDamp);
             yield return new WaitForSeconds(_speedOfYield);
         }
         
@@ -144,7 +141,7 @@ public class _FieldDrawController : MonoBehaviour
     private float _speedOfYield = 0.002f; // yield speed.
     private float _speedOfDamp = 0.02f; // damp speed.
     private int _maxIAction = 20; // Draw card animation frames maximum number.
-    private Vector3 _velocity= Vector3.zero; // Draw card animation velocity.
+    private Vector3 _velocity= Vector3.zero; // Draw card animation starting velocity.
     
     #region Function Helpers.
 
@@ -206,7 +203,7 @@ public class _FieldDrawController : MonoBehaviour
             }
         }
 
-        throw new Exception("Out of boundaries - _GetFirstMinion()");
+        throw new Exception("Out of boundaries - _GetSecondMinion()");
     }
 
     /// <summary>
@@ -230,7 +227,7 @@ public class _FieldDrawController : MonoBehaviour
             }
         }
 
-        throw new Exception("Out of boundaries - _GetFirstMinion()");
+        throw new Exception("Out of boundaries - _GetThirdtMinion()");
     }
 
 

@@ -18,11 +18,11 @@ public class _SoundCardMenuManager : MonoBehaviour
 
     void Start()
     {
-        // GetComponent returns the first AudioSource on the same GameObject, which is the assigned
-        // source unless that object holds several.
-        audio2 = pobranieZDeckaSound.GetComponent<AudioSource>();
-        audio3 = przelozenieKartySound.GetComponent<AudioSource>();
-        audio4 = odwrocenieKartyDoGorySound.GetComponent<AudioSource>();
+        // The assigned sources are used as they are: GetComponent would return the first
+        // AudioSource on their GameObject, the same one for all three when they share it.
+        audio2 = pobranieZDeckaSound;
+        audio3 = przelozenieKartySound;
+        audio4 = odwrocenieKartyDoGorySound;
     } // End of method Start.
 
     void Update()

@@ -248,6 +248,7 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation = Quaternion.identity;
 
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Transform parent => _parent;
         public int childCount => children.Count;
 

@@ -68,11 +68,34 @@ namespace UnityEngine
             return Axis(e.y, 0, 1, 0) * Axis(e.x, 1, 0, 0) * Axis(e.z, 0, 0, 1);
         }
 
+        /// <summary>The angles that Euler turns by, each in degrees from 0 to 360.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+                return new Vector3(
+                    Degrees(Math.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
+                    Degrees(Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+                    Degrees(Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+            }
+        }
+
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
             a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
             a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+    }
+
+    public static class Mathf
+    {
+        /// <summary>The shortest turn from current to target, in degrees from -180 to 180.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = ((target - current) % 360 + 360) % 360;
+            return delta > 180 ? delta - 360 : delta;
+        }
     }
 
     public struct Color

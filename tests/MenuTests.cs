@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +66,21 @@ public class MenuTests
             Play.Click(button);
             Assert.True(Play.Named(sound).GetComponent<AudioSource>().isPlaying);
         }
+
+        // Each method plays its own source also when the three sit on one object.
+        var shared = new GameObject("Sounds");
+        shared.SetActive(false);
+        var manager = shared.AddComponent<_SoundCardMenuManager>();
+        var sources = new List<AudioSource>();
+        foreach (var field in new[] { "pobranieZDeckaSound", "przelozenieKartySound", "odwrocenieKartyDoGorySound" })
+        {
+            sources.Add(shared.AddComponent<AudioSource>());
+            typeof(_SoundCardMenuManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, sources[^1]);
+        }
+        shared.SetActive(true);
+        Play.Frame();
+        manager._przelozenieKartySound();
+        Assert.Equal(new[] { false, true, false }, sources.Select(source => source.isPlaying));
     }
 
     [Fact]
