@@ -298,7 +298,8 @@ public static class Scenes
         target.AddComponent<Button>().onClick.AddRange(onClick);
     }
 
-    private static void Set(object target, string field, object value)
+    /// <summary>Sets an inspector field, a private [SerializeField] one too, by name.</summary>
+    public static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
     }

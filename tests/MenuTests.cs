@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -75,7 +74,7 @@ public class MenuTests
         foreach (var field in new[] { "pobranieZDeckaSound", "przelozenieKartySound", "odwrocenieKartyDoGorySound" })
         {
             sources.Add(shared.AddComponent<AudioSource>());
-            typeof(_SoundCardMenuManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, sources[^1]);
+            Scenes.Set(manager, field, sources[^1]);
         }
         shared.SetActive(true);
         Play.Frame();
