@@ -140,13 +140,13 @@ public class _CardMinionInteraction: MonoBehaviour, IPointerEnterHandler, IPoint
         if (this._CardMinionController._CurrentField != _EField.Battlefield) return false;
         if (!this._CardMinionController.__CanMinionAttackOrMoveBack())
         {
-            FindObjectOfType<_InformactionController>()._NotEnoughtEnergy();
+            FindObjectOfType<_InformactionController>()._NotEnoughEnergy();
             _SetBackgroundToDenial();
             return false;
         }
         if (!eventData.pointerDrag.transform.GetComponent<_CardMinionController>().__CanMinionAttackOrMoveBack())
         {
-            FindObjectOfType<_InformactionController>()._NotEnoughtEnergy();
+            FindObjectOfType<_InformactionController>()._NotEnoughEnergy();
             _SetBackgroundToDenial();
             return false;
         }

@@ -115,7 +115,7 @@ public class _FieldDrawController : MonoBehaviour
             
             if (minionLevel == _EEnemyMinionLevel.Level_3)
             {
-                card = _GetThirdtMinion().gameObject;
+                card = _GetThirdMinion().gameObject;
             }
             
             card.transform.SetParent(cardPileParent);
@@ -209,7 +209,7 @@ public class _FieldDrawController : MonoBehaviour
     /// <summary>
     /// Same as _GetFirstMinion, but the minion needs three energy.
     /// </summary>
-    public Transform _GetThirdtMinion()
+    public Transform _GetThirdMinion()
     {
         _CardMinionScriptable[] cardMinionDatabase = FindObjectOfType<GameManager>()._CardMinionDataTable;
         for (int i = 0; i < 1000; i++)
@@ -227,7 +227,7 @@ public class _FieldDrawController : MonoBehaviour
             }
         }
 
-        throw new Exception("Out of boundaries - _GetThirdtMinion()");
+        throw new Exception("Out of boundaries - _GetThirdMinion()");
     }
 
 

@@ -72,7 +72,7 @@ public class _GameStateController : MonoBehaviour, _IGameStatusHandlerController
         _CardMinionController _cardMinionController = FindObjectOfType<_FieldBattleController>().GetComponentInChildren<_CardMinionController>();
         if (!_cardMinionController.__CanMinionAttackOrMoveBack())
         {
-            FindObjectOfType<_InformactionController>()._NotEnoughtEnergy();
+            FindObjectOfType<_InformactionController>()._NotEnoughEnergy();
             return;
         }
 

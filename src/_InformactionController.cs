@@ -45,7 +45,7 @@ public class _InformactionController : MonoBehaviour
     /// <summary>
     /// Niewystarczajacoe energie
     /// </summary>
-    public void _NotEnoughtEnergy()
+    public void _NotEnoughEnergy()
     {
         _prep();
         _InfoText.text = "No enough energy cards!";
