@@ -41,8 +41,7 @@ public class _CardMinionController : MonoBehaviour
         // Instantiate copies the ScriptableObject, so damage to _Life changes only this card and
         // not the shared asset.
         _CardData = Instantiate(_GameManager._GetRandomCardMinionScriptableData());
-        RuntimeAnimatorController runtimeAnimatorController = _CardData._Anim;
-        _MinionAnimator.runtimeAnimatorController = runtimeAnimatorController;
+        _MinionAnimator.runtimeAnimatorController = _CardData._Anim;
     }
 
     private void Start()
@@ -68,8 +67,7 @@ public class _CardMinionController : MonoBehaviour
     public void _InjectDataStat(_CardMinionScriptable cardDataStats)
     {
         _CardData = Instantiate(cardDataStats);
-        RuntimeAnimatorController runtimeAnimatorController = cardDataStats._Anim;
-        _MinionAnimator.runtimeAnimatorController = runtimeAnimatorController;
+        _MinionAnimator.runtimeAnimatorController = cardDataStats._Anim;
         _EnergyTypeList.Clear();
         _BaseEnergyTypeList.Clear();
         _Energy1.color = Color.clear;

@@ -50,8 +50,7 @@ public class _EnemyCardMinionController : MonoBehaviour
         // Awake picks a random minion from the enemy manager's table. _InjectDataStat, when called
         // after Instantiate, replaces this choice.
         _CardData = Instantiate(_EnemyGameManager._GetRandomCardMinionScriptableData());
-        var tempAnim = _CardData._Anim;
-        _MinionAnimator.runtimeAnimatorController = tempAnim;
+        _MinionAnimator.runtimeAnimatorController = _CardData._Anim;
         _AudioSource.volume = 0.5f;
     }
     
@@ -78,8 +77,7 @@ public class _EnemyCardMinionController : MonoBehaviour
     {
         // A clone is taken so damage changes this copy's _Life and not the shared asset.
         _CardData = Instantiate(cardDataStats);
-        var tempAnim = cardDataStats._Anim;
-        _MinionAnimator.runtimeAnimatorController = tempAnim;
+        _MinionAnimator.runtimeAnimatorController = cardDataStats._Anim;
         // The energy lists are cleared here, but Start still runs later and fills them from the
         // injected _EnergyNeeded.
         _EnergyTypeList.Clear();

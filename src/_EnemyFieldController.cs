@@ -33,7 +33,7 @@ public class _EnemyFieldController : MonoBehaviour
     public Transform _GetMinion(_EEnemyMinionLevel _minionLevel = _EEnemyMinionLevel.Level_1)
     {
         _CardMinionScriptable[] cardMinionDatabase = _EnemyGameManager._EnemyCardMinionDataTableClone;
-        int minionLevel = ((int) _minionLevel);
+        int minionLevel = (int) _minionLevel;
         for (int i = 0; i < 1000; i++)
         {
             int randomMinion = Random.Range(0, cardMinionDatabase.Length);

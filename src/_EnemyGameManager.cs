@@ -35,7 +35,7 @@ public class _EnemyGameManager : MonoBehaviour
     /// </summary>
     public _CardMinionScriptable _GetRandomCardMinionScriptableData()
     {
-        int r = Random.Range(0, (_EnemyCardMinionDataTable.Length));
+        int r = Random.Range(0, _EnemyCardMinionDataTable.Length);
         return Instantiate(_EnemyCardMinionDataTable[r]);
     }
 

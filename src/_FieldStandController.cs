@@ -129,8 +129,7 @@ public class _FieldStandController : MonoBehaviour, IDropHandler, IPointerEnterH
 
     private int _getChildNumber()
     {
-        var slot = transform.Find("Addon");
-        return slot.childCount;
+        return transform.Find("Addon").childCount;
     }
 
     public void _SetBackgroundToOrg()

@@ -61,18 +61,16 @@ public class _GameBarController : MonoBehaviour
     /// </summary>
     public void _PrepareHandSlots()
     {
-        GameObject newSlot = _FieldSlotPrefab;
-        Transform slotParent = _FieldSlotParent;
         // With start 0, jump 100 and six cards, the x offsets are 0, 100, ..., 500 from the bar's
         // position, and y is the same for every slot.
         _currentXPosition = _BarManager._XStartPostion;
         for (int i = 0; i < _currentAmountOfCardOnHand; i++)
         {
             var Position = new Vector3(transform.position.x + _currentXPosition, transform.position.y + _BarManager._YStartPostion, transform.position.z);
-            GameObject slot = Instantiate(newSlot);
+            GameObject slot = Instantiate(_FieldSlotPrefab);
             // SetParent keeps world position, so the assignment below is what actually places the
             // slot.
-            slot.transform.SetParent(slotParent);
+            slot.transform.SetParent(_FieldSlotParent);
             slot.transform.position = Position;
             _fieldSlotList.Add(slot);
             _currentXPosition += _BarManager._XJump;

@@ -19,7 +19,6 @@ public class _GameBarSlotController : MonoBehaviour
 
     private int _getChildNumber()
     {
-        var slot = transform.Find("Addon");
-        return slot.childCount;
+        return transform.Find("Addon").childCount;
     }
 }

@@ -26,7 +26,6 @@ public class _InformactionController : MonoBehaviour
                 _InfoText.text = "";
                 __timeToShowMessage = false;
                 _timeCurrent = _constTimeToShow;
-                _InfoText.text = "";
             }
             return;
         }
@@ -58,7 +57,6 @@ public class _InformactionController : MonoBehaviour
     {
         // Starts no timer, so the text stays until cleared, or until an already running countdown
         // expires and clears it.
-        _InfoText.text = "";
         _InfoText.text = "Draw cards!";
     }
 
