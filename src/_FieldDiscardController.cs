@@ -12,11 +12,11 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
     public bool __cardDiscard;
     public TextMeshProUGUI _TextNumber;
 
-    private Color _fieldDrawBackgroundDenialColor = Color.red;
-    private Color _fieldDrawBackgroundApprovalColor = Color.green;
-    private Color _fieldDrawBackgroundOriginalColor;
+    private Color _fieldDiscardBackgroundDenialColor = Color.red;
+    private Color _fieldDiscardBackgroundApprovalColor = Color.green;
+    private Color _fieldDiscardBackgroundOriginalColor;
 
-    private Image _fieldDrawBackground
+    private Image _fieldDiscardBackground
     {
         get
         {
@@ -28,7 +28,7 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
     {
         // Registering with the state controller is what resets __cardDiscard each turn.
         FindObjectOfType<_GameStateController>()._Attach(this);
-        _fieldDrawBackgroundOriginalColor = _fieldDrawBackground.color;
+        _fieldDiscardBackgroundOriginalColor = _fieldDiscardBackground.color;
     }
 
     #region Main logic.
@@ -42,14 +42,14 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
             return;
         }
 
-        GameObject _cardArenaParent = eventData.pointerDrag;
+        GameObject _droppedCard = eventData.pointerDrag;
         
-        if (_cardArenaParent.CompareTag("_CardMinion"))
+        if (_droppedCard.CompareTag("_CardMinion"))
         {
             // Minions already on the battlefield cannot be discarded.
-            if (_cardArenaParent.transform.GetComponent<_CardMinionController>()._CurrentField != _EField.Hand) return;
+            if (_droppedCard.transform.GetComponent<_CardMinionController>()._CurrentField != _EField.Hand) return;
             if (__cardDiscard) return;
-            Destroy(_cardArenaParent.gameObject);
+            Destroy(_droppedCard.gameObject);
             _SetBackgroundToApproval();
             __cardDiscard = true;
             // The counter shows the discards left this turn, either 0 or 1.
@@ -57,10 +57,10 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
             return;
         }
 
-        else if (_cardArenaParent.CompareTag("_CardEnergy"))
+        else if (_droppedCard.CompareTag("_CardEnergy"))
         {
             if (__cardDiscard) return;
-            Destroy(_cardArenaParent.gameObject);
+            Destroy(_droppedCard.gameObject);
             _SetBackgroundToApproval();
             __cardDiscard = true;
             this._TextNumber.text = "0";
@@ -78,11 +78,11 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
             return;
         }
         
-        GameObject _cardArenaParent = eventData.pointerDrag;
+        GameObject _droppedCard = eventData.pointerDrag;
         
-        if (_cardArenaParent.CompareTag("_CardMinion"))
+        if (_droppedCard.CompareTag("_CardMinion"))
         {
-            if (_cardArenaParent.transform.GetComponent<_CardMinionController>()._CurrentField != _EField.Hand) return;
+            if (_droppedCard.transform.GetComponent<_CardMinionController>()._CurrentField != _EField.Hand) return;
             if (__cardDiscard)
             {
                 _SetBackgroundToDenial();
@@ -93,7 +93,7 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
             return;
         }
         
-        else if (_cardArenaParent.CompareTag("_CardEnergy"))
+        else if (_droppedCard.CompareTag("_CardEnergy"))
         {
             if (__cardDiscard)
             {
@@ -116,17 +116,17 @@ public class _FieldDiscardController : MonoBehaviour, IPointerEnterHandler, IPoi
 
     public void _SetBackgroundToOrg()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundOriginalColor;
+        _fieldDiscardBackground.color = _fieldDiscardBackgroundOriginalColor;
     }
 
     public void _SetBackgroundToApproval()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundApprovalColor;
+        _fieldDiscardBackground.color = _fieldDiscardBackgroundApprovalColor;
     }
 
     public void _SetBackgroundToDenial()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundDenialColor;
+        _fieldDiscardBackground.color = _fieldDiscardBackgroundDenialColor;
     }
     
     #endregion

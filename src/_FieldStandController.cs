@@ -8,18 +8,18 @@ using UnityEngine;
 /// </summary>
 public class _FieldStandController : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPointerExitHandler
 {
-    private Image _fieldDrawBackground => transform.Find("Background").transform.GetComponent<Image>();
-    private Color _fieldDrawBackgroundOriginalColor;
-    private Color _fieldDrawBackgroundDenialColor = Color.red;
-    private Color _fieldDrawBackgroundApprovalColor = Color.green;
+    private Image _fieldStandBackground => transform.Find("Background").transform.GetComponent<Image>();
+    private Color _fieldStandBackgroundOriginalColor;
+    private Color _fieldStandBackgroundDenialColor = Color.red;
+    private Color _fieldStandBackgroundApprovalColor = Color.green;
 
     private void Start()
     {
         // Captured once so _SetBackgroundToOrg can restore the editor-set tint after any approval
         // or denial.
-        _fieldDrawBackgroundOriginalColor = _fieldDrawBackground.color;
-        _fieldDrawBackgroundDenialColor = Color.red;
-        _fieldDrawBackgroundApprovalColor = Color.green;
+        _fieldStandBackgroundOriginalColor = _fieldStandBackground.color;
+        _fieldStandBackgroundDenialColor = Color.red;
+        _fieldStandBackgroundApprovalColor = Color.green;
     }
     public void OnDrop(PointerEventData eventData)
     {
@@ -134,16 +134,16 @@ public class _FieldStandController : MonoBehaviour, IDropHandler, IPointerEnterH
 
     public void _SetBackgroundToOrg()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundOriginalColor;
+        _fieldStandBackground.color = _fieldStandBackgroundOriginalColor;
     }
 
     public void _SetBackgroundToApproval()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundApprovalColor;
+        _fieldStandBackground.color = _fieldStandBackgroundApprovalColor;
     }
 
     public void _SetBackgroundToDenial()
     {
-        _fieldDrawBackground.color = _fieldDrawBackgroundDenialColor;
+        _fieldStandBackground.color = _fieldStandBackgroundDenialColor;
     }
 }

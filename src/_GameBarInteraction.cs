@@ -9,11 +9,11 @@ using UnityEngine.EventSystems;
 public class _GameBarInteraction : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPointerExitHandler, _IGameStatusHandler
 {
     private _EGameState _gameCurrentState;
-    private Image _cardMinionBackground => transform.Find("Panel").transform.GetComponent<Image>();
+    private Image _gameBarBackground => transform.Find("Panel").transform.GetComponent<Image>();
 
-    private Color _cardMinionBackgroundOriginalColor;
-    private Color _cardMinionBackgroundDenialColor = Color.red;
-    private Color _cardMinionBackgroundApprovalColor = Color.green;
+    private Color _gameBarBackgroundOriginalColor;
+    private Color _gameBarBackgroundDenialColor = Color.red;
+    private Color _gameBarBackgroundApprovalColor = Color.green;
     public _GameBarController _GameBarController => transform.GetComponent<_GameBarController>();
     public _InformactionController _InformactionController => FindObjectOfType<_InformactionController>();
 
@@ -22,9 +22,9 @@ public class _GameBarInteraction : MonoBehaviour, IDropHandler, IPointerEnterHan
         // Registers for game-state updates. Until the first update arrives, _gameCurrentState
         // holds the enum's default value.
         FindObjectOfType<_GameStateController>()._Attach(this);
-        _cardMinionBackgroundOriginalColor = _cardMinionBackground.color;
-        _cardMinionBackgroundDenialColor = Color.red;
-        _cardMinionBackgroundApprovalColor = Color.green;
+        _gameBarBackgroundOriginalColor = _gameBarBackground.color;
+        _gameBarBackgroundDenialColor = Color.red;
+        _gameBarBackgroundApprovalColor = Color.green;
     }
     public void OnDrop(PointerEventData eventData)
     {
@@ -136,17 +136,17 @@ public class _GameBarInteraction : MonoBehaviour, IDropHandler, IPointerEnterHan
 
     public void _SetBackgroundToOrg()
     {
-        _cardMinionBackground.color = _cardMinionBackgroundOriginalColor;
+        _gameBarBackground.color = _gameBarBackgroundOriginalColor;
     }
 
     public void _SetBackgroundToApproval()
     {
-        _cardMinionBackground.color = _cardMinionBackgroundApprovalColor;
+        _gameBarBackground.color = _gameBarBackgroundApprovalColor;
     }
 
     public void _SetBackgroundToDenial()
     {
-        _cardMinionBackground.color = _cardMinionBackgroundDenialColor;
+        _gameBarBackground.color = _gameBarBackgroundDenialColor;
     }
 
 }
