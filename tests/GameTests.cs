@@ -12,7 +12,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G1_TheBoardIsSetUp()
+    public void TheBoardIsSetUp()
     {
         Application.targetFrameRate = -1;
         Play.Load("RumageGameScene");
@@ -33,7 +33,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_NextMovesTheTurnTellsEachHandlerAndGivesTheActionBackAtDraw()
+    public void NextMovesTheTurnTellsEachHandlerAndGivesTheActionBackAtDraw()
     {
         Play.Load("RumageGameScene");
         var recorder = new Recorder();
@@ -47,7 +47,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_DrawFillsTheHandAlternatingEnergyAndMinionsFromThePileAndAFullHandTurnsThePileRed()
+    public void DrawFillsTheHandAlternatingEnergyAndMinionsFromThePileAndAFullHandTurnsThePileRed()
     {
         Play.Load("RumageGameScene");
         Play.Click("Next");
@@ -66,7 +66,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_AHandMinionDroppedOnAFreeStandIsBenchedWithTheAction()
+    public void AHandMinionDroppedOnAFreeStandIsBenchedWithTheAction()
     {
         Play.Load("RumageGameScene");
         Play.Next();
@@ -78,7 +78,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_AMinionDroppedOnTheEmptyBattlefieldGoesThereAndATakenOneIsRed()
+    public void AMinionDroppedOnTheEmptyBattlefieldGoesThereAndATakenOneIsRed()
     {
         Play.Load("RumageGameScene");
         Play.Next();
@@ -96,7 +96,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_AnEnergyCardOfAnOwedColourAttachesBesideTheMinionAndPaysIt()
+    public void AnEnergyCardOfAnOwedColourAttachesBesideTheMinionAndPaysIt()
     {
         Play.Load("RumageGameScene");
         Play.Next();
@@ -112,7 +112,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_APoweredBenchMinionSwapsWithThePoweredBattleMinionWhichOwesItsEnergyAgain()
+    public void APoweredBenchMinionSwapsWithThePoweredBattleMinionWhichOwesItsEnergyAgain()
     {
         Play.Load("RumageGameScene");
         var battle = Play.Battle;
@@ -135,7 +135,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_DuringPlaceABenchMinionDroppedOnTheHandTakesTheFirstFreeSlotWithoutItsEnergy()
+    public void DuringPlaceABenchMinionDroppedOnTheHandTakesTheFirstFreeSlotWithoutItsEnergy()
     {
         Play.Load("RumageGameScene");
         var bench = Play.DrawAndBench();
@@ -155,7 +155,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_OneHandMinionOrEnergyCardIsDiscardedUntilDrawOrPlaceResetsTheCounter()
+    public void OneHandMinionOrEnergyCardIsDiscardedUntilDrawOrPlaceResetsTheCounter()
     {
         Play.Load("RumageGameScene");
         Play.Next();
@@ -178,7 +178,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G10_APoweredBattleMinionAttacksTheEnemyUntilTheWinPanelShows()
+    public void APoweredBattleMinionAttacksTheEnemyUntilTheWinPanelShows()
     {
         Play.Load("RumageGameScene");
         Play.DrawAndPowerBattle();
@@ -194,7 +194,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_ThePoweredEnemyAttacksEachTurnAndAFirstKnockoutBringsTheBenchMinionToBattle()
+    public void ThePoweredEnemyAttacksEachTurnAndAFirstKnockoutBringsTheBenchMinionToBattle()
     {
         Play.Load("RumageGameScene", diff: 2);
         var battle = Play.Battle;
@@ -215,7 +215,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_InfoTextsClearAfterTwoSecondsAndTheDrawTextStaysUntilPlace()
+    public void InfoTextsClearAfterTwoSecondsAndTheDrawTextStaysUntilPlace()
     {
         Play.Load("RumageGameScene");
         Play.Next();
@@ -232,7 +232,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G13_TheWinAndLosePanelsMenuButtonLoadsTheMenu()
+    public void TheWinAndLosePanelsMenuButtonLoadsTheMenu()
     {
         Play.Load("RumageGameScene");
         Play.Enemy._AddDamage(99);

@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void M1_PlayShowsTheDifficultiesBackReturnsAndEasyStartsAGameAgainstALevelTwoEnemy()
+    public void PlayShowsTheDifficultiesBackReturnsAndEasyStartsAGameAgainstALevelTwoEnemy()
     {
         Play.Load("MenuScene");
         Play.Click("Play");
@@ -26,7 +26,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_AboutShowsItsPanelAndCloseHidesIt()
+    public void AboutShowsItsPanelAndCloseHidesIt()
     {
         Play.Load("MenuScene");
         Play.Click("About");
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_WebOpensTheStudiosAddress()
+    public void WebOpensTheStudiosAddress()
     {
         Play.Load("MenuScene");
         var output = new StringWriter();
@@ -48,7 +48,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_TutorialLoadsTheTutorialScene()
+    public void TutorialLoadsTheTutorialScene()
     {
         Play.Load("MenuScene");
         Play.Click("Tutorial");
@@ -56,7 +56,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_EachMenuSoundPlaysFromItsButton()
+    public void EachMenuSoundPlaysFromItsButton()
     {
         Play.Load("MenuScene");
         foreach (var (button, sound) in new[] { ("About", "MoveCardSound"), ("Play", "DeckSound"), ("Back", "FlipCardSound") })
@@ -83,7 +83,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void T1_StepsShowWithTheirSoundHideAtTheirEndAndAt85SecondsTheMenuReturns()
+    public void StepsShowWithTheirSoundHideAtTheirEndAndAt85SecondsTheMenuReturns()
     {
         PlayerPrefs.DeleteKey("Level");
         Play.Load("CardGameTutorial");
