@@ -130,7 +130,7 @@ public class _EnemyCardMinionController : MonoBehaviour
     /// </summary>
     public void _AddEnergyCard()
     {
-        foreach (_EEnergyType _ in _EnergyTypeList)
+        foreach (_EEnergyType _cardEnergy in _EnergyTypeList)
         {
             GameObject _energyMinionPrefab = FindObjectOfType<_FieldDrawManager>()._CardEnergyPrefab;
             Transform _fieldMinionAddonParentReference = transform.Find("Addon");
@@ -155,7 +155,7 @@ public class _EnemyCardMinionController : MonoBehaviour
             Image _cardEnergyMinionImage = _energyMinionClone.transform.Find("Portrait").transform.GetComponent<Image>();
             Image _cardEnergyMinionSmallImage = _energyMinionClone.transform.Find("SmallPortait").transform.GetComponent<Image>();
 
-            switch (_)
+            switch (_cardEnergy)
             {
                 default: break;
                 
@@ -176,7 +176,7 @@ public class _EnemyCardMinionController : MonoBehaviour
             }
 
             // Removing inside foreach is allowed only because the method returns straight after.
-            _EnergyTypeList.Remove(_);
+            _EnergyTypeList.Remove(_cardEnergy);
             return;
         }
     }

@@ -22,9 +22,9 @@ public class _EnemyGameManager : MonoBehaviour
         */
         _EnemyCardMinionDataTableClone = new _CardMinionScriptable[_EnemyCardMinionDataTable.Length];
         int o = 0;
-        foreach (var _ in _EnemyCardMinionDataTable)
+        foreach (var _cardMinionData in _EnemyCardMinionDataTable)
         {
-            _EnemyCardMinionDataTableClone[o] = Instantiate(_);
+            _EnemyCardMinionDataTableClone[o] = Instantiate(_cardMinionData);
             o++;
         }
     }
