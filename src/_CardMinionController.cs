@@ -105,7 +105,7 @@ public class _CardMinionController : MonoBehaviour
     /// </summary>
     public void _SwitchMinionWhenOneKnockedOut()
     {
-        TextMeshProUGUI winnerInfo = FindObjectOfType<_FieldGraveController>().transform.Find("Info").GetComponent<TextMeshProUGUI>();
+        TextMeshProUGUI graveInfo = FindObjectOfType<_FieldGraveController>().transform.Find("Info").GetComponent<TextMeshProUGUI>();
         _FieldStandController[] _allStandFieldsInScene = FindObjectsOfType<_FieldStandController>();
         // This counts before this card is added, so one card already in the grave makes this the
         // second knockout and a loss.
@@ -185,7 +185,7 @@ public class _CardMinionController : MonoBehaviour
         }
         else
         {
-            winnerInfo.gameObject.SetActive(true);
+            graveInfo.gameObject.SetActive(true);
         }
     }// End of method _SwitchMinionWhenOneKnockedOut.
 
