@@ -69,9 +69,7 @@ public class GameTests
     public void AHandMinionDroppedOnAFreeStandIsBenchedWithTheAction()
     {
         Play.Load("RumageGameScene");
-        Play.Next();
-        var minion = Play.HandMinions[0];
-        Play.Drag(minion, Play.Stand(0));
+        var minion = Play.DrawAndBench();
         Assert.Same(Play.Stand(0)._GetFieldHandSlotAddonReference(), minion.transform.parent);
         Assert.Equal(_EField.Standfield, minion._CurrentField);
         Assert.True(Play.ActionDone);
